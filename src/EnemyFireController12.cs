@@ -1,0 +1,72 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Fires a missile for EnemyAttack12 on request. It clears EnemyAttack12.bulletnew 2 s after each
+/// shot.
+/// </summary>
+public class EnemyFireController12 : MonoBehaviour 
+{
+	public Material newMaterial;
+	public static bool isBulletFired;
+	public GameObject bullet;
+	public GameObject Missile;
+	public GameObject chunks;
+    public GameObject effect;
+    public GameObject chunks2;
+    public GameObject effect2;
+    public GameObject chunks3;
+    public GameObject effect3;
+	public Transform bulletPos;
+    public static int enemyLifeCount = 0;
+    public static bool bulletnew;
+    bool check;
+	
+	void Start () 
+	{
+    	check = false;
+    	bulletnew = false;
+	}
+	
+	
+	void Update () {
+		// The flag is static. The first instance to run Update clears it, so each request yields
+		// one missile.
+		if(isBulletFired)
+      {   
+      	bullet = (GameObject) Instantiate(Missile,bulletPos.position,bulletPos.rotation);
+      	
+        if(bullet)
+          Destroy(bullet, 0.25f);
+
+         StartCoroutine("ChkFalse");
+        isBulletFired = false;
+      }
+      if(bullet)
+		{
+			   // Steps up to 2 units per frame, not scaled by time. At 60 fps that is about 30
+			   // units in 0.25 s.
+			   bullet.transform.position = Vector3.MoveTowards(bullet.transform.position,GetComponent<EnemyAttack12>().hero.transform.position,2);
+		}
+	}
+	void OnTriggerEnter(Collider col) 
+	{
+	    if (col.GetComponent<Collider>().tag == "Player") 
+	    {
+	    print("Player is fired......!");
+	    // Destroy is deferred to frame end, so the lines below still execute.
+	    Destroy(this.gameObject);
+	    col.GetComponentInChildren<LineRenderer>().enabled = false;
+		col.GetComponentInChildren<TargetDefiner>().enabled = false;
+	    col.GetComponent<Animation>().CrossFade("react1");
+	    // Each hit costs 0.02, so 50 hits remove 1.
+	    TimeController.playerMinHealt -= .02f;
+	    chunks = (GameObject)Instantiate(effect, transform.position, transform.rotation);
+	 }
+    }
+  IEnumerator ChkFalse()
+  {
+    yield return new WaitForSeconds(2f);
+    EnemyAttack12.bulletnew = false;
+  }
+}
