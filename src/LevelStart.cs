@@ -31,6 +31,7 @@ public class LevelStart : MonoBehaviour {
             GameObject Pressed = hit.collider.gameObject;
             if (Pressed == LSB)
             {
+                StartCoroutine("levelStart");
             }
         }
     }

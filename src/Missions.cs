@@ -16,7 +16,7 @@ public class Missions : MonoBehaviour
     public AudioClip clip;
 
     /// <summary>
-    /// Index of the next letter to type. Both typing paths advance it and nothing here resets it.
+    /// Index of the next letter to type. Both typing paths advance it and each message resets it.
     /// </summary>
     int l;
 
@@ -159,6 +159,8 @@ public class Missions : MonoBehaviour
     {
         // Stops any earlier typing chain so two chains don't both append letters.
         StopAllCoroutines();
+        l = 0;
+        missionTextMesh.text = "";
         missionTextMesh.gameObject.SetActive(true);
         // The typing coroutines only continue while this is false. It turns true once the message
         // is finished.
@@ -168,6 +170,8 @@ public class Missions : MonoBehaviour
 
     public void StartMissionMessage()
     {
+        l = 0;
+        missionTextMesh.text = "";
         missionTextMesh.gameObject.SetActive(true);
         isMissionTyping = false;
         StartCoroutine(MissionCorutine2(mission2));
@@ -207,7 +211,7 @@ public class Missions : MonoBehaviour
         if (l < st.Length)
         {
 
-            missionTextMesh.text += mission1[l];
+            missionTextMesh.text += st[l];
             l++;
         }
 
@@ -226,7 +230,7 @@ public class Missions : MonoBehaviour
         if (l < st.Length)
         {
 
-            missionTextMesh.text += mission2[l];
+            missionTextMesh.text += st[l];
             l++;
         }
 
@@ -240,5 +244,6 @@ public class Missions : MonoBehaviour
 
     void DeActiveUIlable()
     {
+        missionTextMesh.gameObject.SetActive(false);
     }
 }
