@@ -170,6 +170,7 @@ public class Missions : MonoBehaviour
 
     public void StartMissionMessage()
     {
+        StopAllCoroutines();
         l = 0;
         missionTextMesh.text = "";
         missionTextMesh.gameObject.SetActive(true);

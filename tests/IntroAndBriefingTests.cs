@@ -37,8 +37,7 @@ public class IntroAndBriefingTests : LevelTest {
 
 	[Fact]
 	public void EachLaterMessageIsTypedFromItsFirstLetterOnAnEmptyLabel() {
-		TypeOut();
-		Host.Run(2.1f);
+		Host.Run(1f);
 		missions.StartMissionMessage();
 		Assert.True(label.gameObject.activeSelf);
 		TypeOut();
