@@ -47,6 +47,7 @@ public class GameDialogs : MonoBehaviour
 	public GameObject btn_Paused;
 	public AudioClip carFireClip;
 	private AudioSource audioo;
+	private bool isFailing;
 
 	//Time required to complete levels
 	int[] timeToCompleteLevels = new int[] {
@@ -83,8 +84,9 @@ public class GameDialogs : MonoBehaviour
 	void Update()
 	{
 		// Once the car is destroyed it compares equal to null under Unity's overloaded check,
-		// which starts the failure sequence.
-		if (!car) {
+		// which starts the failure sequence once.
+		if (!car && !isFailing) {
+			isFailing = true;
 			StartCoroutine( "lvlfailed" );
 		}
 	}

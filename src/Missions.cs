@@ -157,8 +157,10 @@ public class Missions : MonoBehaviour
 
     public void StartMissionMessage(float showtime, string str)
     {
-        // Stops any earlier typing chain so two chains don't both append letters.
+        // Stops any earlier typing chain so two chains don't both append letters, and the earlier
+        // message's pending hide.
         StopAllCoroutines();
+        CancelInvoke("DeActiveUIlable");
         l = 0;
         missionTextMesh.text = "";
         missionTextMesh.gameObject.SetActive(true);
@@ -171,6 +173,7 @@ public class Missions : MonoBehaviour
     public void StartMissionMessage()
     {
         StopAllCoroutines();
+        CancelInvoke("DeActiveUIlable");
         l = 0;
         missionTextMesh.text = "";
         missionTextMesh.gameObject.SetActive(true);

@@ -214,6 +214,8 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time) { Host.invokes.Add((this, methodName, Host.time + time)); }
 
+		public void CancelInvoke(string methodName) { Host.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
+
 		/// <summary>Calls a method by name, private too, as Unity sends its messages; false if there is none.</summary>
 		internal bool Message(string methodName, object value = null) { return Call(methodName, value, out _); }
 

@@ -52,6 +52,10 @@ public class DialogTests : LevelTest {
 		Host.Run(0.2f);
 		Assert.True(dialogs.failed.activeSelf);
 		Assert.Equal(0f, Time.timeScale);
+
+		main.SendMessage("Btn_Resume");
+		Host.Run(2.1f);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]

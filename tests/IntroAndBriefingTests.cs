@@ -46,5 +46,9 @@ public class IntroAndBriefingTests : LevelTest {
 		missions.StartMissionMessage(0.1f, "Hold the bridge.");
 		TypeOut();
 		Assert.Equal("Hold the bridge.", label.text);
+
+		missions.StartMissionMessage();
+		Host.Run(2.1f);
+		Assert.True(label.gameObject.activeSelf);
 	}
 }
