@@ -46,7 +46,7 @@ public class GameDialogs : MonoBehaviour
 	public TextMesh tmcash;
 	public GameObject btn_Paused;
 	public AudioClip carFireClip;
-	private AudioSource audioo;
+	private AudioSource audioSource;
 	private bool isFailing;
 
 	//Time required to complete levels
@@ -77,7 +77,7 @@ public class GameDialogs : MonoBehaviour
 		// ShowInterstitial through ShowAdd.
 		GoogleMobileAdsDemoScript.RequestInterstitial ();
 
-		audioo = GetComponent<AudioSource>();
+		audioSource = GetComponent<AudioSource>();
 		tmcash.text = PlayerPrefs.GetInt ("myCash").ToString ();
 	}
 
@@ -456,7 +456,7 @@ public class GameDialogs : MonoBehaviour
 	void carFire()
 	//play car fire sound
 	{
-		audioo.PlayOneShot (carFireClip);
+		audioSource.PlayOneShot (carFireClip);
 		// Only the sound and the static fireController.isBulletFired flag are set here.
 		fireController.isBulletFired = true;
 	}
