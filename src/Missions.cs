@@ -18,7 +18,7 @@ public class Missions : MonoBehaviour
     /// <summary>
     /// Index of the next letter to type. Both typing paths advance it and each message resets it.
     /// </summary>
-    int l;
+    int letterIndex;
 
     public TextMesh missionTextMesh;
 
@@ -161,7 +161,7 @@ public class Missions : MonoBehaviour
         // message's pending hide.
         StopAllCoroutines();
         CancelInvoke("DeActiveUIlable");
-        l = 0;
+        letterIndex = 0;
         missionTextMesh.text = "";
         missionTextMesh.gameObject.SetActive(true);
         // The typing coroutines only continue while this is false. It turns true once the message
@@ -174,7 +174,7 @@ public class Missions : MonoBehaviour
     {
         StopAllCoroutines();
         CancelInvoke("DeActiveUIlable");
-        l = 0;
+        letterIndex = 0;
         missionTextMesh.text = "";
         missionTextMesh.gameObject.SetActive(true);
         isMissionTyping = false;
@@ -212,11 +212,11 @@ public class Missions : MonoBehaviour
 
     public void missionOne(string st)
     {
-        if (l < st.Length)
+        if (letterIndex < st.Length)
         {
 
-            missionTextMesh.text += st[l];
-            l++;
+            missionTextMesh.text += st[letterIndex];
+            letterIndex++;
         }
 
         else
@@ -231,11 +231,11 @@ public class Missions : MonoBehaviour
 
     public void missionTwo(string st)
     {
-        if (l < st.Length)
+        if (letterIndex < st.Length)
         {
 
-            missionTextMesh.text += st[l];
-            l++;
+            missionTextMesh.text += st[letterIndex];
+            letterIndex++;
         }
 
         else
