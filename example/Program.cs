@@ -39,7 +39,7 @@ foreach (GameObject enemy in Level.enemies) {
 	Host.Run(0.3f);
 	Say("{0} stopped {1:F1} units from the robot, plays {2}, fired {3}; robot plays {4}, health {5:F2}", enemy.name,
 		Vector3.Distance(enemy.transform.position, Level.fighter.transform.position), enemy.GetComponent<Animation>().playing,
-		enemy.GetComponent<AudioSource>().played.Last().name, Level.fighter.GetComponent<Animation>().playing, TimeController.playerMinHealt);
+		enemy.GetComponent<AudioSource>().played.Last().name, Level.fighter.GetComponent<Animation>().playing, TimeController.playerHealth);
 }
 
 Level.main.SendMessage("carBtn");

@@ -59,7 +59,7 @@ public class EnemyFireController9 : MonoBehaviour
 		col.GetComponentInChildren<TargetDefiner>().enabled = false;
 	    col.GetComponent<Animation>().CrossFade("react1");
 	    // Each hit costs 0.02, so 50 hits lower it by 1.
-	    TimeController.playerMinHealt -= .02f;
+	    TimeController.playerHealth -= .02f;
 	    chunks = (GameObject)Instantiate(effect, transform.position, transform.rotation);
 	 }
     }

@@ -45,7 +45,7 @@ public class JoystickEvent : MonoBehaviour {
 	
 	void On_JoystickMoveEnd(MovingJoystick move)
 	{
-		if(move.joystickName == "Move_Turn_Joystick" && TimeController.playerMinHealt > 0) 
+		if(move.joystickName == "Move_Turn_Joystick" && TimeController.playerHealth > 0) 
 		{
 
 			GetComponent<AudioSource>().Stop();
@@ -90,7 +90,7 @@ public class JoystickEvent : MonoBehaviour {
 	
 	void On_JoystickMove(MovingJoystick move)
 	{
-		if (move.joystickName == "Move_Turn_Joystick" && TimeController.playerMinHealt > 0) {
+		if (move.joystickName == "Move_Turn_Joystick" && TimeController.playerHealth > 0) {
 
 			
 

@@ -11,16 +11,16 @@ public class TimeController : MonoBehaviour {
 	/// <summary>
 	/// 1 is full health; each missile hit takes 0.02.
 	/// </summary>
-	public static float playerMinHealt;
+	public static float playerHealth;
 
 	void Start () {
 		isGamePaused = false;
 		isCar = false;
-		playerMinHealt = 1f;
+		playerHealth = 1f;
 	}
 
 	void Update () {
-		if (playerMinHealt <= 0) {
+		if (playerHealth <= 0) {
 			GetComponent<GameDialogs> ().Dia_GameOver ();
 			// GameDialogs.Btn_Play enables it again.
 			enabled = false;
@@ -31,6 +31,6 @@ public class TimeController : MonoBehaviour {
 	/// Sent by GameDialogs.Btn_Play when the robot comes back after game over.
 	/// </summary>
 	void SetTar () {
-		playerMinHealt = 1f;
+		playerHealth = 1f;
 	}
 }

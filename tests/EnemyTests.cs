@@ -12,14 +12,14 @@ public class EnemyTests : LevelTest {
 		Assert.Equal("enemyFire", enemy.GetComponent<AudioSource>().played[0].name);
 
 		Host.Run(0.2f);
-		Assert.Equal(0.98, TimeController.playerMinHealt, 4);
+		Assert.Equal(0.98, TimeController.playerHealth, 4);
 		Assert.Equal("react1", Level.fighter.GetComponent<Animation>().playing);
 		Assert.False(Level.fighter.GetComponentInChildren<TargetDefiner>().enabled);
 
 		Host.Run(1.5f);
-		Assert.Equal(0.98, TimeController.playerMinHealt, 4);
+		Assert.Equal(0.98, TimeController.playerHealth, 4);
 		Host.Run(0.6f);
-		Assert.Equal(0.96, TimeController.playerMinHealt, 4);
+		Assert.Equal(0.96, TimeController.playerHealth, 4);
 
 		Level.fighter.transform.position = new Vector3(0, 0, -15);
 		Host.Step(2);
@@ -31,7 +31,7 @@ public class EnemyTests : LevelTest {
 	[Fact]
 	public void LastHitEndsInGameOverAndPlayBringsTheRobotBackWithFullHealth() {
 		StartLevel();
-		TimeController.playerMinHealt = 0.02f;
+		TimeController.playerHealth = 0.02f;
 		Level.enemies[0].transform.position = new Vector3(0, 0, 10);
 		Host.Run(0.3f);
 		Assert.True(dialogs.gameover.activeSelf);
@@ -41,7 +41,7 @@ public class EnemyTests : LevelTest {
 
 		main.SendMessage("Btn_Play");
 		Host.Step();
-		Assert.Equal(1f, TimeController.playerMinHealt);
+		Assert.Equal(1f, TimeController.playerHealth);
 		Assert.True(main.GetComponent<TimeController>().enabled);
 		Assert.True(Level.fighter.activeSelf);
 		Assert.True(dialogs.joystick.activeSelf);

@@ -58,7 +58,7 @@ public class JoystickTests : LevelTest {
 		Assert.Equal("walk3", robot.playing);
 		Release();
 
-		TimeController.playerMinHealt = 0;
+		TimeController.playerHealth = 0;
 		Drag(0, 0);
 		Drag(0, 50);
 		Assert.Equal("idle1", robot.playing);
