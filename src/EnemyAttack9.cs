@@ -87,7 +87,7 @@ public class EnemyAttack9 : MonoBehaviour
 	yield return new WaitForSeconds(1f);
 	// Walking resumes only when charterscript2 is enabled again, which happens only in the
 	// out-of-range branch.
-	if(transform.GetComponent<charterscript2>().enabled == true)
+	if(transform.GetComponent<charterscript2>().enabled)
 	{
 		transform.GetComponent<Animation>().CrossFade("walk2");
 		fireController.isReacting = false;

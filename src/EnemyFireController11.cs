@@ -55,7 +55,7 @@ public class EnemyFireController11 : MonoBehaviour
 	}
 	void OnTriggerEnter(Collider col) 
 	{
-	    if (col.GetComponent<Collider>().tag == "Player") 
+	    if (col.tag == "Player") 
 	    {
 	    print("Player is fired......!");
 	    // The destroy is deferred to frame end, so the hit effects below still apply.

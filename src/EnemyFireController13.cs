@@ -52,7 +52,7 @@ public class EnemyFireController13 : MonoBehaviour
 	}
 	void OnTriggerEnter(Collider col) 
 	{
-	    if (col.GetComponent<Collider>().tag == "Player") 
+	    if (col.tag == "Player") 
 	    {
 	    print("Player is fired......!");
 	    // Destroy happens at frame end, so the effects below still run.

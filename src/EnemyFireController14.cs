@@ -53,7 +53,7 @@ public class EnemyFireController14 : MonoBehaviour
 	}
 	void OnTriggerEnter(Collider col) 
 	{
-	    if (col.GetComponent<Collider>().tag == "Player") 
+	    if (col.tag == "Player") 
 	    {
 	    print("Player is fired......!");
 	    // The destroy is deferred to frame end, so the lines below still run.

@@ -51,7 +51,7 @@ public class EnemyFireController3 : MonoBehaviour
 	}
 	void OnTriggerEnter(Collider col) 
 	{
-	    if (col.GetComponent<Collider>().tag == "Player") 
+	    if (col.tag == "Player") 
 	    {
 	    print("Player is fired......!");
 	    // Destroy is deferred to frame end, so the effects below still apply.

@@ -51,7 +51,7 @@ public class EnemyFireController4 : MonoBehaviour
 	}
 	void OnTriggerEnter(Collider col) 
 	{
-	    if (col.GetComponent<Collider>().tag == "Player") 
+	    if (col.tag == "Player") 
 	    {
 	    print("Player is fired......!");
 	    // Destroy takes effect at frame end, so the lines below still run.

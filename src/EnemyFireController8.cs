@@ -51,7 +51,7 @@ public class EnemyFireController8 : MonoBehaviour
 	}
 	void OnTriggerEnter(Collider col) 
 	{
-	    if (col.GetComponent<Collider>().tag == "Player") 
+	    if (col.tag == "Player") 
 	    {
 	    // Destroy takes effect at frame end, so the lines below still run.
 	    Destroy(this.gameObject);

@@ -215,8 +215,8 @@ public class GameDialogs : MonoBehaviour
 		joystick.SetActive (true);
 		btnFire.SetActive (true);
 		btnCar.SetActive (true);
-		GameObject.FindWithTag ("MainCamera").transform.gameObject.GetComponent<AudioSource> ().Play ();
-		GameObject.FindWithTag ("MainCamera").transform.gameObject.GetComponent<AudioSource> ().loop = true;
+		GameObject.FindWithTag ("MainCamera").GetComponent<AudioSource> ().Play ();
+		GameObject.FindWithTag ("MainCamera").GetComponent<AudioSource> ().loop = true;
 	}
 	public void Btn_Restart()
 	{
@@ -290,7 +290,7 @@ public class GameDialogs : MonoBehaviour
 
 		// The robot appears at robPos and takes the car's heading, so the switch keeps the
 		// player's direction.
-		fighter.transform.position = new Vector3 (robPos.transform.position.x, robPos.transform.position.y,robPos.transform.position.z);
+		fighter.transform.position = robPos.transform.position;
 		fighter.transform.rotation = car.transform.rotation;
 		// isCar must change along with the swap, because DisableVehControls uses it to pick which
 		// controls to toggle.
@@ -360,7 +360,7 @@ public class GameDialogs : MonoBehaviour
 
 
 		// The car is placed at carPos with the robot's heading before it is activated.
-		car.transform.position = new Vector3 (carPos.transform.position.x, carPos.transform.position.y,carPos.transform.position.z);
+		car.transform.position = carPos.transform.position;
 		car.transform.rotation = fighter.transform.rotation;
 		TimeController.isCar = true;
 		joystick.SetActive (false);
@@ -386,7 +386,7 @@ public class GameDialogs : MonoBehaviour
 	/// </summary>
 	void robotBtn2()
 	{
-		fighter.transform.position = new Vector3 (robPos.transform.position.x, robPos.transform.position.y,robPos.transform.position.z);
+		fighter.transform.position = robPos.transform.position;
 		fighter.transform.rotation = car.transform.rotation;
 		TimeController.isCar = false;
 		car.SetActive (false);
@@ -408,7 +408,7 @@ public class GameDialogs : MonoBehaviour
 	/// </summary>
 	void carBtn2()
 	{
-		car.transform.position = new Vector3 (carPos.transform.position.x, carPos.transform.position.y,carPos.transform.position.z);
+		car.transform.position = carPos.transform.position;
 		car.transform.rotation = fighter.transform.rotation;
 		TimeController.isCar = true;
 		joystick.SetActive (false);
@@ -434,7 +434,7 @@ public class GameDialogs : MonoBehaviour
 	//change player from car to robot
 	{
 		policeSound.GetComponent<AudioSource> ().enabled = false;
-		fighter.transform.position = new Vector3 (robPos.transform.position.x, robPos.transform.position.y,robPos.transform.position.z);
+		fighter.transform.position = robPos.transform.position;
 		carUICam.SetActive (false);
 		carCam.SetActive (false);
 		btncharacter.SetActive (false);

@@ -192,7 +192,7 @@ public class Missions : MonoBehaviour
 
             yield return new WaitForSeconds(t);
             // Plays before the letter is added, so the final tick that adds no letter also clicks.
-            audioSource.GetComponent<AudioSource>().PlayOneShot(clip);
+            audioSource.PlayOneShot(clip);
             missionOne(str);
             StartCoroutine(MissionCorutine(t, str));
         }
@@ -204,7 +204,7 @@ public class Missions : MonoBehaviour
         {
 
             yield return new WaitForSeconds(0.1f);
-            audioSource.GetComponent<AudioSource>().PlayOneShot(clip);
+            audioSource.PlayOneShot(clip);
             missionTwo(str);
             StartCoroutine(MissionCorutine2(str));
         }
